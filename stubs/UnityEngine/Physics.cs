@@ -149,13 +149,13 @@ namespace UnityEngine
                 if (body != null && go.activeInHierarchy) go.transform.position = go.transform.position + body.velocity * Time.deltaTime;
             }
             List<Collider> live = LiveColliders();
+            Rigidbody[] bodies = live.ConvertAll(c => c.attachedRigidbody).ToArray();
             Dictionary<long, Collider[]> now = new Dictionary<long, Collider[]>();
             for (int i = 0; i < live.Count; i++)
                 for (int j = i + 1; j < live.Count; j++)
                 {
                     Collider a = live[i], b = live[j];
-                    Rigidbody body = a.attachedRigidbody;
-                    if (body != null && body == b.attachedRigidbody) continue;
+                    if (bodies[i] != null && bodies[i] == bodies[j]) continue;
                     if (Overlap(a, b)) now[(long)Math.Min(a.order, b.order) << 32 | (long)Math.Max(a.order, b.order)] = new[] { a, b };
                 }
             Dictionary<long, Collider[]> before = touching;
