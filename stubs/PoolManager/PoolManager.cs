@@ -20,7 +20,7 @@ namespace PathologicalGames
         /// What the pool's prefabs would hold: makes a new instance for a prefab name, or null.
         /// </summary>
         public Func<string, Transform> prefabs;
-        readonly List<KeyValuePair<string, Transform>> despawned = new List<KeyValuePair<string, Transform>>();
+        readonly List<Transform> despawned = new List<Transform>();
         readonly Dictionary<Transform, string> prefabOf = new Dictionary<Transform, string>();
 
         void Awake()
@@ -34,12 +34,10 @@ namespace PathologicalGames
         /// </summary>
         public Transform Spawn(string prefabName)
         {
-            int i = despawned.FindIndex(d => d.Key == prefabName);
-            Transform instance;
-            if (i >= 0)
+            Transform instance = despawned.Find(d => prefabOf[d] == prefabName);
+            if (instance != null)
             {
-                instance = despawned[i].Value;
-                despawned.RemoveAt(i);
+                despawned.Remove(instance);
             }
             else
             {
@@ -54,7 +52,7 @@ namespace PathologicalGames
         public void Despawn(Transform instance)
         {
             instance.gameObject.SetActive(false);
-            despawned.Add(new KeyValuePair<string, Transform>(prefabOf[instance], instance));
+            despawned.Add(instance);
         }
     }
 }

@@ -125,7 +125,5 @@ namespace UnityEngine
         /// The host runs fixed steps only, so every step is this long.
         /// </summary>
         public const float deltaTime = 0.02f;
-
-        public static float time { get { return (float)Host.time; } }
     }
 }
