@@ -111,10 +111,12 @@ public class HuaXiaoLeiSkill3 : PlayerSkillBase
         if (ispause)
         {
             DOTween.Pause(transform);
+            DOTween.Pause(bombTrans);
         }
         else
         {
             DOTween.Play(transform);
+            DOTween.Play(bombTrans);
         }
     }
 

@@ -80,10 +80,9 @@ public class WanJinYouSkill1 : PlayerSkillBase {
                 // A recycle time of -1 skips the timed recycle; ParticleMove returns the effect
                 // itself.
                 particle = SceneParticleController.Instance.PlayParticle("FX_zidan_jiatelin", transform.position, -1, null);
-                // Only one bullet moves at a time; a new tick drops the last one's movement, and
-                // the last one is never recycled.
-                StopCoroutine("ParticleMove");
-                StartCoroutine("ParticleMove");
+                // Each bullet moves and recycles itself, run by the controller so that hiding the
+                // skill does not stop the last one.
+                SceneParticleController.Instance.StartCoroutine(ParticleMove(particle));
             }
             float dt = Time.deltaTime;
             dTime -= dt;
@@ -95,7 +94,7 @@ public class WanJinYouSkill1 : PlayerSkillBase {
         AudioManger.Instance.StopSound(AudioManger.SoundName.AotemanSaiwenSkill2Sound);
     }
 
-    IEnumerator ParticleMove()
+    IEnumerator ParticleMove(Transform particle)
     {
         // The bullet travels 0.3 s at 40 units/s, about 12 units, and it ignores pause.
         float time = 0.3f;

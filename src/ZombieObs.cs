@@ -302,6 +302,7 @@ public class ZombieObs : ItemBase
         isCanBeAttacke = true;
 
         yield return new WaitForSeconds(0.2f);
+        if (!isActive) yield break;
         // While the tutorial holds enemies they idle here and only move once SetZombieWalk is
         // called.
         if (UIGuideControllor.Instance.IsZombieMove)
@@ -430,8 +431,10 @@ public class ZombieObs : ItemBase
         if (isActive)
         {
             yield return new WaitForSeconds(0.5f);
+            if (!isActive) yield break;
             zombieAnimtor.FlyToIdle();
             yield return new WaitForSeconds(attackFlyLayDownTime);
+            if (!isActive) yield break;
             isMoving = true;
             isLaydown = false;
         }

@@ -144,6 +144,15 @@ public class SkillTests
     }
 
     [Fact]
+    public void GatlingRecyclesEveryBulletItFires()
+    {
+        Scene.Start(401);
+        ExampleScene.Cast(PlayerSkillType.Skill1);
+        Host.Run(0.3f);
+        Assert.Null(GameObject.Find("FX_zidan_jiatelin"));
+    }
+
+    [Fact]
     public void PauseHoldsATweeningSkillAndTheEnemies()
     {
         Scene.Start();
