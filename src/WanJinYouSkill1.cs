@@ -9,7 +9,6 @@ using UnityEngine;
 /// </summary>
 public class WanJinYouSkill1 : PlayerSkillBase {
 
-    Transform particle;
     Vector3 faceDir;
     List<ZombieObs> colliderInZombieObs = new List<ZombieObs>();
 
@@ -77,9 +76,8 @@ public class WanJinYouSkill1 : PlayerSkillBase {
                     }
                 }
 
-                // A recycle time of -1 skips the timed recycle; ParticleMove returns the effect
-                // itself.
-                particle = SceneParticleController.Instance.PlayParticle("FX_zidan_jiatelin", transform.position, -1, null);
+                // A recycle time of -1 skips the timed recycle.
+                Transform particle = SceneParticleController.Instance.PlayParticle("FX_zidan_jiatelin", transform.position, -1, null);
                 // Each bullet moves and recycles itself, run by the controller so that hiding the
                 // skill does not stop the last one.
                 SceneParticleController.Instance.StartCoroutine(ParticleMove(particle));
