@@ -39,16 +39,16 @@ public class WanJinYouSkill2 : PlayerSkillBase {
         Vector3 startPos = transform.position - Vector3.up - faceDir * 1.5f;
         // Only zombies already within 17 units along the facing are hit; anything arriving during
         // the dive is missed.
-        RaycastHit[] sphereAll = Physics.RaycastAll(startPos, faceDir, 17);
+        RaycastHit[] hits = Physics.RaycastAll(startPos, faceDir, 17);
 
-        foreach (var hit in sphereAll)
+        foreach (var hit in hits)
         {
             // Unlike the trigger skills, this reads ZombieObs straight off the hit collider's own
             // transform.
-            ZombieObs tempScr = hit.transform.GetComponent<ZombieObs>();
-            if (tempScr != null)
+            ZombieObs zombieObs = hit.transform.GetComponent<ZombieObs>();
+            if (zombieObs != null)
             {
-                colliderInZombieObs.Add(tempScr);
+                colliderInZombieObs.Add(zombieObs);
             }
         }
         // The dive starts at local height 13 and ends once y drops to 5 or below.
