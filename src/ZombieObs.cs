@@ -397,11 +397,11 @@ public class ZombieObs : ItemBase
         {
             //攻击特效
             AudioManger.Instance.PlaySound(AudioManger.SoundName.ZombieHurt);
-            string str = "FX_shouji01_hg";
+            string particleName = "FX_shouji01_hg";
             if (beattacktype == BeAttackType.HardAttack || beattacktype == BeAttackType.SkillAttack)
-                str = "FX_shouji02_hg";
+                particleName = "FX_shouji02_hg";
 
-            SceneParticleController.Instance.PlayParticle(str, transform.position + new Vector3(-1, 3, -6), 1.5f);
+            SceneParticleController.Instance.PlayParticle(particleName, transform.position + new Vector3(-1, 3, -6), 1.5f);
         }
         return true;
     }
