@@ -5,8 +5,6 @@ public class ModelData : SingletonBase<ModelData>
 {
     private TableReader table = new TableReader("ModelData");
 
-    public string GetPrefabName(int id) { return table.GetString(id, "PrefabName"); }
-
     /// <summary>
     /// The model's three skill ids, in the order of PlayerSkillType.
     /// </summary>

@@ -40,7 +40,6 @@ public class PlayerSkillControllor : MonoBehaviour
         Skill2ShowEvent = null;
         Skill3ShowEvent = null;
         selectedModelId = PlayerData.Instance.GetSelectedModel();
-        string playerName = ModelData.Instance.GetPrefabName(selectedModelId);
         thisModelSkillState = PlayerData.Instance.GetSkillStateByModel(selectedModelId);
         // Only challenge level 3 with model type 5 at level 10 uses max-level skills.
         if (PlayerData.Instance.GetCurrentChallengeLevel() == 3 && IDTool.GetModelType(selectedModelId) == 5 && IDTool.GetModelLevel(selectedModelId) == 10)
