@@ -57,7 +57,7 @@ public static class ExampleScene
     /// </summary>
     public static void Cast(PlayerSkillType type)
     {
-        GameObject skill = PlayerSkillControllor.Instance.playerSkillTran[(int)type].gameObject;
+        GameObject skill = Skill(type);
         PlayerSkillControllor.Instance.ShowSkill(type);
         bool shown = false;
         for (int i = 0; i < 500 && (!shown || skill.activeSelf); i++)
@@ -65,6 +65,14 @@ public static class ExampleScene
             Host.Step();
             shown |= skill.activeSelf;
         }
+    }
+
+    /// <summary>
+    /// The object of the player's skill of that type, as PlayerSkillControllor.Init spawned it.
+    /// </summary>
+    public static GameObject Skill(PlayerSkillType type)
+    {
+        return PlayerSkillControllor.Instance.playerSkillTran[(int)type].gameObject;
     }
 
     static void Pool(string name, Func<string, Transform> prefabs)

@@ -33,7 +33,7 @@ public static class Program
 
         foreach (PlayerSkillType type in Enum.GetValues(typeof(PlayerSkillType)))
         {
-            Console.WriteLine("Cast " + type + ": " + skills.playerSkillTran[(int)type].gameObject.name);
+            Console.WriteLine("Cast " + type + ": " + ExampleScene.Skill(type).name);
             ExampleScene.Cast(type);
         }
 

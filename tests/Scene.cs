@@ -26,11 +26,6 @@ static class Scene
         return zombie;
     }
 
-    public static GameObject Skill(PlayerSkillType type)
-    {
-        return PlayerSkillControllor.Instance.playerSkillTran[(int)type].gameObject;
-    }
-
     public static Animator AnimatorOf(ZombieObs zombie)
     {
         return zombie.zombieAnimtor.GetComponent<Animator>();

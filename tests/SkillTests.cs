@@ -40,12 +40,12 @@ public class SkillTests
         Controllor.ShowSkill(PlayerSkillType.Skill1);
         Assert.Equal(8f, reported);
         Host.Run(0.1f);
-        Assert.False(Scene.Skill(PlayerSkillType.Skill1).activeSelf);
+        Assert.False(ExampleScene.Skill(PlayerSkillType.Skill1).activeSelf);
         Host.Run(0.2f);
-        Assert.True(Scene.Skill(PlayerSkillType.Skill1).activeSelf);
+        Assert.True(ExampleScene.Skill(PlayerSkillType.Skill1).activeSelf);
         Assert.True(GameData.Instance.IsSkillActive);
         Controllor.HideSkill(PlayerSkillType.Skill1);
-        Assert.False(Scene.Skill(PlayerSkillType.Skill1).activeSelf);
+        Assert.False(ExampleScene.Skill(PlayerSkillType.Skill1).activeSelf);
         Assert.False(GameData.Instance.IsSkillActive);
     }
 
@@ -140,7 +140,7 @@ public class SkillTests
         ExampleScene.Cast((PlayerSkillType)skill);
         Assert.True(inReach.hp < inReach.maxhp);
         Assert.Equal(beyond.maxhp, beyond.hp);
-        Assert.False(Scene.Skill((PlayerSkillType)skill).activeSelf);
+        Assert.False(ExampleScene.Skill((PlayerSkillType)skill).activeSelf);
     }
 
     [Fact]
@@ -159,7 +159,7 @@ public class SkillTests
         ZombieObs walker = Scene.Zombie(1, -20, true);
         Controllor.ShowSkill(PlayerSkillType.Skill1);
         Host.Run(0.4f);
-        Transform sweep = Scene.Skill(PlayerSkillType.Skill1).transform;
+        Transform sweep = ExampleScene.Skill(PlayerSkillType.Skill1).transform;
         GameData.Instance.IsPause = true;
         Vector3 held = sweep.localPosition, zombieAt = walker.transform.position;
         Host.Run(1f);
@@ -183,10 +183,10 @@ public class SkillTests
         float hp = zombie.hp;
         Host.Run(3f);
         Assert.Equal(hp, zombie.hp);
-        Assert.True(Scene.Skill(PlayerSkillType.Skill2).activeSelf);
+        Assert.True(ExampleScene.Skill(PlayerSkillType.Skill2).activeSelf);
         GameData.Instance.IsPause = false;
         Host.Run(2.5f);
         Assert.True(zombie.hp < hp);
-        Assert.False(Scene.Skill(PlayerSkillType.Skill2).activeSelf);
+        Assert.False(ExampleScene.Skill(PlayerSkillType.Skill2).activeSelf);
     }
 }
